@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using SSK.SSKClient.ClientStorage;
+using DataStore = SSK.SSKClient.ClientStorage.DataStore;
 using System.Diagnostics;
 using Client.SskWebService;
 using System.Net.Cache;
@@ -730,6 +731,7 @@ namespace SSK.SSKClient.UIHelper
                 fail.Message = "An error occurred while contacting the web service. ";
                 fail.Message += "The server did not respond in a timely manner.  Please verify your internet ";
                 fail.Message += "connection and try again.";
+                fail.Alert = FailureInfo.AlertType.None;
                 return fail;
          }
         /// <summary>

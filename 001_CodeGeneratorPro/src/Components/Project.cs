@@ -63,7 +63,7 @@ namespace CodeGeneratorPro.Components
 
 		public event EventHandler Created;
 
-		public delegate void EventHandler(object sender, ProjectStateChanged e);
+		public delegate void EventHandler(object sender, ProjectStateEvent e);
 
 		#endregion  
 
@@ -193,6 +193,7 @@ namespace CodeGeneratorPro.Components
 		public static Project CreateProjectFile(string Filepath)
 		{
 			Project p = new Project();
+			Save(Filepath, ref p);
 			return p;
 		}
 

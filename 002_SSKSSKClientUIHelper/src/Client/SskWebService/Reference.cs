@@ -464,4 +464,288 @@ namespace Client.SskWebService {
 			}
 		}
 	}
+	
+	/// <summary>
+	/// Proxy of the SharewareService web service. Each operation is sent as a document/literal
+	/// SOAP request to the URL in the application settings.
+	/// </summary>
+	[System.Diagnostics.DebuggerStepThroughAttribute()]
+	[System.ComponentModel.DesignerCategoryAttribute("code")]
+	[System.Web.Services.WebServiceBindingAttribute(Name="SharewareServiceSoap", Namespace="http://tempuri.org/")]
+	public partial class SharewareService : System.Web.Services.Protocols.SoapHttpClientProtocol {
+		
+		public SharewareService() {
+			this.Url = global::Client.Properties.Settings.Default.Client_SskWebService_SharewareService;
+		}
+		
+		public event GetLicenseCompletedEventHandler GetLicenseCompleted;
+		
+		[System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetLicense", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+		public string GetLicense(string productName, string uniqueMachineId, string licenseLevel, string invoice, string devId, string uniqueClientId) {
+			object[] results = this.Invoke("GetLicense", new object[] {
+						productName,
+						uniqueMachineId,
+						licenseLevel,
+						invoice,
+						devId,
+						uniqueClientId});
+			return ((string)(results[0]));
+		}
+		
+		public void GetLicenseAsync(string productName, string uniqueMachineId, string licenseLevel, string invoice, string devId, string uniqueClientId) {
+			this.InvokeAsync("GetLicense", new object[] {
+						productName,
+						uniqueMachineId,
+						licenseLevel,
+						invoice,
+						devId,
+						uniqueClientId}, delegate(object arg) {
+				System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
+				if ((this.GetLicenseCompleted != null)) {
+					this.GetLicenseCompleted(this, new GetLicenseCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+				}
+			}, null);
+		}
+		
+		public event SubmitIssueCompletedEventHandler SubmitIssueCompleted;
+		
+		[System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/SubmitIssue", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+		public bool SubmitIssue(string productName, string licenseLevel, string email, string firstName, string lastName, string description, string devToken, string uniqueMachineId) {
+			object[] results = this.Invoke("SubmitIssue", new object[] {
+						productName,
+						licenseLevel,
+						email,
+						firstName,
+						lastName,
+						description,
+						devToken,
+						uniqueMachineId});
+			return ((bool)(results[0]));
+		}
+		
+		public void SubmitIssueAsync(string productName, string licenseLevel, string email, string firstName, string lastName, string description, string devToken, string uniqueMachineId) {
+			this.InvokeAsync("SubmitIssue", new object[] {
+						productName,
+						licenseLevel,
+						email,
+						firstName,
+						lastName,
+						description,
+						devToken,
+						uniqueMachineId}, delegate(object arg) {
+				System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
+				if ((this.SubmitIssueCompleted != null)) {
+					this.SubmitIssueCompleted(this, new SubmitIssueCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+				}
+			}, null);
+		}
+		
+		public event SubmitExceptionCompletedEventHandler SubmitExceptionCompleted;
+		
+		[System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/SubmitException", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+		public bool SubmitException(string message, string source, string stackTrace, string methodName, string productName, string devToken, string uniqueMachineId, string licenseLevel) {
+			object[] results = this.Invoke("SubmitException", new object[] {
+						message,
+						source,
+						stackTrace,
+						methodName,
+						productName,
+						devToken,
+						uniqueMachineId,
+						licenseLevel});
+			return ((bool)(results[0]));
+		}
+		
+		public void SubmitExceptionAsync(string message, string source, string stackTrace, string methodName, string productName, string devToken, string uniqueMachineId, string licenseLevel) {
+			this.InvokeAsync("SubmitException", new object[] {
+						message,
+						source,
+						stackTrace,
+						methodName,
+						productName,
+						devToken,
+						uniqueMachineId,
+						licenseLevel}, delegate(object arg) {
+				System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
+				if ((this.SubmitExceptionCompleted != null)) {
+					this.SubmitExceptionCompleted(this, new SubmitExceptionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+				}
+			}, null);
+		}
+		
+		public event RegisterUserCompletedEventHandler RegisterUserCompleted;
+		
+		[System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/RegisterUser", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+		public bool RegisterUser(string lastName, string firstName, string address, string city, string state, string zipcode, string phone, string email, string devToken, string productName, string uniqueMachineId, string licenseLevel) {
+			object[] results = this.Invoke("RegisterUser", new object[] {
+						lastName,
+						firstName,
+						address,
+						city,
+						state,
+						zipcode,
+						phone,
+						email,
+						devToken,
+						productName,
+						uniqueMachineId,
+						licenseLevel});
+			return ((bool)(results[0]));
+		}
+		
+		public void RegisterUserAsync(string lastName, string firstName, string address, string city, string state, string zipcode, string phone, string email, string devToken, string productName, string uniqueMachineId, string licenseLevel) {
+			this.InvokeAsync("RegisterUser", new object[] {
+						lastName,
+						firstName,
+						address,
+						city,
+						state,
+						zipcode,
+						phone,
+						email,
+						devToken,
+						productName,
+						uniqueMachineId,
+						licenseLevel}, delegate(object arg) {
+				System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
+				if ((this.RegisterUserCompleted != null)) {
+					this.RegisterUserCompleted(this, new RegisterUserCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+				}
+			}, null);
+		}
+		
+		public event GetClientAppConfigCompletedEventHandler GetClientAppConfigCompleted;
+		
+		[System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetClientAppConfig", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+		public ClientAppConfig GetClientAppConfig(string productName, string devId, string uniqueClientId, System.DateTime startDateTime) {
+			object[] results = this.Invoke("GetClientAppConfig", new object[] {
+						productName,
+						devId,
+						uniqueClientId,
+						startDateTime});
+			return ((ClientAppConfig)(results[0]));
+		}
+		
+		public void GetClientAppConfigAsync(string productName, string devId, string uniqueClientId, System.DateTime startDateTime) {
+			this.InvokeAsync("GetClientAppConfig", new object[] {
+						productName,
+						devId,
+						uniqueClientId,
+						startDateTime}, delegate(object arg) {
+				System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
+				if ((this.GetClientAppConfigCompleted != null)) {
+					this.GetClientAppConfigCompleted(this, new GetClientAppConfigCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+				}
+			}, null);
+		}
+		
+		public new void CancelAsync(object userState) {
+			base.CancelAsync(userState);
+		}
+	}
+	
+	public delegate void GetLicenseCompletedEventHandler(object sender, GetLicenseCompletedEventArgs e);
+	
+	[System.Diagnostics.DebuggerStepThroughAttribute()]
+	[System.ComponentModel.DesignerCategoryAttribute("code")]
+	public partial class GetLicenseCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+		
+		private object[] results;
+		
+		internal GetLicenseCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+				base(exception, cancelled, userState) {
+			this.results = results;
+		}
+		
+		public string Result {
+			get {
+				this.RaiseExceptionIfNecessary();
+				return ((string)(this.results[0]));
+			}
+		}
+	}
+	
+	public delegate void SubmitIssueCompletedEventHandler(object sender, SubmitIssueCompletedEventArgs e);
+	
+	[System.Diagnostics.DebuggerStepThroughAttribute()]
+	[System.ComponentModel.DesignerCategoryAttribute("code")]
+	public partial class SubmitIssueCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+		
+		private object[] results;
+		
+		internal SubmitIssueCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+				base(exception, cancelled, userState) {
+			this.results = results;
+		}
+		
+		public bool Result {
+			get {
+				this.RaiseExceptionIfNecessary();
+				return ((bool)(this.results[0]));
+			}
+		}
+	}
+	
+	public delegate void SubmitExceptionCompletedEventHandler(object sender, SubmitExceptionCompletedEventArgs e);
+	
+	[System.Diagnostics.DebuggerStepThroughAttribute()]
+	[System.ComponentModel.DesignerCategoryAttribute("code")]
+	public partial class SubmitExceptionCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+		
+		private object[] results;
+		
+		internal SubmitExceptionCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+				base(exception, cancelled, userState) {
+			this.results = results;
+		}
+		
+		public bool Result {
+			get {
+				this.RaiseExceptionIfNecessary();
+				return ((bool)(this.results[0]));
+			}
+		}
+	}
+	
+	public delegate void RegisterUserCompletedEventHandler(object sender, RegisterUserCompletedEventArgs e);
+	
+	[System.Diagnostics.DebuggerStepThroughAttribute()]
+	[System.ComponentModel.DesignerCategoryAttribute("code")]
+	public partial class RegisterUserCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+		
+		private object[] results;
+		
+		internal RegisterUserCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+				base(exception, cancelled, userState) {
+			this.results = results;
+		}
+		
+		public bool Result {
+			get {
+				this.RaiseExceptionIfNecessary();
+				return ((bool)(this.results[0]));
+			}
+		}
+	}
+	
+	public delegate void GetClientAppConfigCompletedEventHandler(object sender, GetClientAppConfigCompletedEventArgs e);
+	
+	[System.Diagnostics.DebuggerStepThroughAttribute()]
+	[System.ComponentModel.DesignerCategoryAttribute("code")]
+	public partial class GetClientAppConfigCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+		
+		private object[] results;
+		
+		internal GetClientAppConfigCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+				base(exception, cancelled, userState) {
+			this.results = results;
+		}
+		
+		public ClientAppConfig Result {
+			get {
+				this.RaiseExceptionIfNecessary();
+				return ((ClientAppConfig)(this.results[0]));
+			}
+		}
+	}
 }

@@ -1,0 +1,10 @@
+namespace CodeGeneratorPro.CodeComponents
+{
+	/// <summary>
+	/// Kind of database that the project reads its tables from
+	/// </summary>
+	public enum DatabaseType
+	{
+		SQLServer
+	}
+}
