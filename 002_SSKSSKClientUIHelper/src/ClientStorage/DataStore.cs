@@ -34,7 +34,6 @@ namespace SSK.SSKClient.ClientStorage
                 _config.PollingTimerLength = Settings.Default.PollingInterval;
                 _config.AbortTimerLength = Settings.Default.AbortTimerLength;
                 _config.BuyNowMaxNumPoll = Settings.Default.MaxPollNum;
-                _config.ProductName = Settings.Default.ProductName;
                 _config.DataStoreSettings = new Client.SskWebService.DataStore();
                 _config.DataStoreSettings.UniqueMachineID = Guid.NewGuid().ToString();
                 Save();
