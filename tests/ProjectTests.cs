@@ -2,6 +2,8 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Security.Cryptography;
 using System.Windows.Forms;
 using CodeGeneratorPro;
@@ -83,15 +85,18 @@ public class ProjectTests : IDisposable
     }
 
     [Fact]
-    public void AFileThatIsNotAProjectOpensAsAnEmptyProjectWithThatPath()
+    public void AFileThatIsNotAProjectIsRefusedAndLeftAsItIs()
     {
         string path = Path.Combine(_folder, "notes.txt");
         File.WriteAllText(path, "not a project");
+        Assert.Throws<SerializationException>(() => Project.Load(path));
+        Assert.Equal("not a project", File.ReadAllText(path));
 
-        Project opened = Project.Load(path);
-        Assert.Equal(path, opened.FilePath);
-        Assert.Null(opened.Name);
-        Assert.Empty(opened.DBTables);
+        // data of another kind, written by the same formatter
+        string other = Path.Combine(_folder, "other.bin");
+        using (FileStream stream = File.Create(other))
+            new BinaryFormatter().Serialize(stream, new Version(1, 2));
+        Assert.Throws<SerializationException>(() => Project.Load(other));
     }
 
     [Fact]
@@ -148,6 +153,9 @@ public class ProjectTests : IDisposable
         // the file is protected for the current user
         ProtectedData.Unprotect(Convert.FromBase64String(File.ReadAllText(path)), null, DataProtectionScope.CurrentUser);
         Assert.Equal(new[] { "ann", "secret" }, SerializationHelper.Deserialize(path));
+
+        // data that could not be written is not taken for saved
+        Assert.Throws<DirectoryNotFoundException>(() => SerializationHelper.Serialize("ann", Path.Combine(_folder, "missing", "user.dat")));
     }
 
     [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 using System.Windows.Forms;
 using CodeGeneratorPro.Components;
 
@@ -60,7 +61,17 @@ namespace CodeGeneratorPro
 			using (OpenFileDialog dialog = new OpenFileDialog())
 			{
 				if (dialog.ShowDialog(this) == DialogResult.OK)
-					this.ShowProject(Project.Load(dialog.FileName));
+				{
+					try
+					{
+						this.ShowProject(Project.Load(dialog.FileName));
+					}
+					catch (SerializationException ex)
+					{
+						// The current project stays open
+						MessageBox.Show(this, dialog.FileName + " is not a project file. " + ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+					}
+				}
 			}
 		}
 

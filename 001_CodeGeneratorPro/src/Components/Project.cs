@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Runtime.Serialization;
@@ -162,24 +163,33 @@ namespace CodeGeneratorPro.Components
 			pro._FilePath = Filepath;
 			Stream stream
 				= new FileStream(Filepath, FileMode.Create, FileAccess.Write, FileShare.None);
-			formatter.Serialize(stream, pro);
-			stream.Close();
+			try
+			{
+				formatter.Serialize(stream, pro);
+			}
+			finally
+			{
+				stream.Close();
+			}
 		}
 
 		public static Project Load(string Filepath)
 		{
 			Project proj = new Project();
 
-			FileStream fs = new System.IO.FileStream(Filepath,FileMode.Open);
+			FileStream fs = new System.IO.FileStream(Filepath,FileMode.Open,FileAccess.Read);
 
 			try
 			{
 				BinaryFormatter formatter = new BinaryFormatter();
+				formatter.Binder = new ProjectBinder();
 				proj = (Project) formatter.Deserialize(fs); 
 				proj._FilePath = Filepath;
 			}
 			catch (System.Runtime.Serialization.SerializationException)
 			{
+				// Not a project file: the caller is told, so that no save overwrites the file
+				throw;
             }
 			finally
 			{
@@ -198,5 +208,24 @@ namespace CodeGeneratorPro.Components
 		}
 
 		#endregion Methods
+	}
+
+	/// <summary>
+	/// Lets a project file hold only the types that a project is made of
+	/// </summary>
+	internal sealed class ProjectBinder : SerializationBinder
+	{
+		private static readonly Type[] _ProjectTypes = new Type[]
+			{ typeof(Project), typeof(Tables), typeof(SQLTable), typeof(LanguageType), typeof(DatabaseType), typeof(ArrayList) };
+
+		public override Type BindToType(string assemblyName, string typeName)
+		{
+			foreach (Type type in _ProjectTypes)
+			{
+				if (type.FullName == typeName)
+					return type;
+			}
+			throw new SerializationException("The file holds a " + typeName + ", which is not part of a project.");
+		}
 	}
 }

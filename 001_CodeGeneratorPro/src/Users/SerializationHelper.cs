@@ -38,6 +38,8 @@ namespace CodeGeneratorPro.Users
 			}
 			catch
 			{
+				// The caller is told that the data was not saved
+				throw;
 			}
 		}
 			
