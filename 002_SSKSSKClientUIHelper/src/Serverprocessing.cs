@@ -65,10 +65,11 @@ namespace SSK.SSKClient.UIHelper
         private System.Timers.Timer pollingTimer = new System.Timers.Timer();
         private System.Timers.Timer abortTimer = new System.Timers.Timer();
         /// <summary>
-        /// wsInProgress lets only one request be in flight at a time. wsResultReceived makes
-        /// HandleCompleted act on one completion per request. formClosed, set by Cancelprocessing,
-        /// makes the form-bound results be ignored.
+        /// wsInProgress lets only one request be in flight at a time; ticks test and set it under
+        /// wsLock. wsResultReceived makes HandleCompleted act on one completion per request.
+        /// formClosed, set by Cancelprocessing, makes the form-bound results be ignored.
         /// </summary>
+        private object wsLock = new object();
         private bool wsInProgress = false;
         private bool wsResultReceived = false;
         private bool formClosed = false;
@@ -205,6 +206,7 @@ namespace SSK.SSKClient.UIHelper
             Logger.Log("ServerProcessing : ContactServer : WsInProgress : " + wsInProgress.ToString());
             // While a request is out, ticks do nothing here. They still count towards the poll
             // limit in pollingTimer_Elapsed.
+            lock (wsLock)
             if (wsInProgress == false)
             {
               
@@ -311,6 +313,8 @@ namespace SSK.SSKClient.UIHelper
             // cancelling a call that has already finished, and keeps a new poll from starting
             // while this result is handled.
             Logger.Log("ServerProcessing : HandleCompleted : Beginning");
+            // the proxy of this request; a poll restarted below may make the next one
+            SharewareService webservice = _webservice;
             // the request to the webservice completed, cancel abort timer.
             abortTimer.Stop();
             Logger.Log("ServerProcessing : HandleCompleted : Abort Timer Stop");
@@ -705,7 +709,7 @@ namespace SSK.SSKClient.UIHelper
             }
             // This runs for every callback, including ignored duplicates. The next poll creates a
             // new proxy in ContactServer.
-            _webservice.Dispose();
+            webservice.Dispose();
         }
         #endregion
 
@@ -805,9 +809,9 @@ namespace SSK.SSKClient.UIHelper
             int locator = exception.Message.IndexOf("Reason: '");
             // Adding 9, the length of "Reason: '", moves past the marker. For example, a marker at
             // index 20 gives 29, the first character of the reason. If the marker is missing,
-            // IndexOf gives -1 and locator becomes 8.
+            // IndexOf gives -1 and no reason is looked for.
             locator += 9;
-            int locator2 = exception.Message.IndexOf("'", locator);
+            int locator2 = locator < 9 ? -1 : exception.Message.IndexOf("'", locator);
             // A closing quote must be found after locator. Otherwise the whole raw message is
             // appended to a generic text.
             if (locator2 > 0)
