@@ -15,7 +15,7 @@ namespace CodeGeneratorPro.Users
 			try
 			{
 				/* Create file for writing */
-				StreamWriter sw = new StreamWriter((string)filePath, false);
+				StreamWriter sw = new StreamWriter(filePath, false);
 				try
 				{
 					/* Serialize to data string  */
@@ -50,7 +50,7 @@ namespace CodeGeneratorPro.Users
 			try
 			{
 				/* Open serialized file for reading */
-				StreamReader sr = new StreamReader((string)filePath);
+				StreamReader sr = new StreamReader(filePath);
 
 				try
 				{
@@ -64,9 +64,7 @@ namespace CodeGeneratorPro.Users
 						/* Deserialize */
 						MemoryStream ms = new MemoryStream(serializedData);
 						BinaryFormatter bf = new BinaryFormatter();
-						object tmp = (object) bf.Deserialize(ms);
-
-						output = tmp;
+						output = bf.Deserialize(ms);
 					}
 						// user entry in file erroneous
 				}
