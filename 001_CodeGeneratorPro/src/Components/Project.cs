@@ -175,7 +175,7 @@ namespace CodeGeneratorPro.Components
 
 		public static Project Load(string Filepath)
 		{
-			Project proj = new Project();
+			Project proj;
 
 			FileStream fs = new System.IO.FileStream(Filepath,FileMode.Open,FileAccess.Read);
 
@@ -184,7 +184,6 @@ namespace CodeGeneratorPro.Components
 				BinaryFormatter formatter = new BinaryFormatter();
 				formatter.Binder = new ProjectBinder();
 				proj = (Project) formatter.Deserialize(fs); 
-				proj._FilePath = Filepath;
 			}
 			catch (System.Runtime.Serialization.SerializationException)
 			{
