@@ -234,7 +234,7 @@ namespace SSK.SSKClient.UIHelper
                     {
                         Logger.Log("ServerProcessing : ContactServer : Submit Feedback asynch : Beginning");
                         FeedbackInfo Feedbackinfo = (FeedbackInfo)_info;
-                        _webservice.SubmitIssueCompleted += new SubmitIssueCompletedEventHandler(_webservice_SubmitIssueCompleted); ;
+                        _webservice.SubmitIssueCompleted += new SubmitIssueCompletedEventHandler(_webservice_SubmitIssueCompleted);
                         _webservice.SubmitIssueAsync(Feedbackinfo.ProductName, Feedbackinfo.LicenseLevel, Feedbackinfo.Email, Feedbackinfo.FirstName, Feedbackinfo.LastName, Feedbackinfo.Description, Feedbackinfo.DevToken, _ds.UniqueMachineID);
                         // Feedback, error reports, registration and config requests are sent once,
                         // so polling stops as soon as the request is sent.
@@ -267,7 +267,7 @@ namespace SSK.SSKClient.UIHelper
                     {
                         Logger.Log("ServerProcessing : ContactServer : Get Datastore asynch : Beginning");
                         DataStoreInfo dsInfo = (DataStoreInfo)_info;
-                        _webservice.GetClientAppConfigCompleted += new GetClientAppConfigCompletedEventHandler(_webservice_GetClientAppConfigCompleted); ;
+                        _webservice.GetClientAppConfigCompleted += new GetClientAppConfigCompletedEventHandler(_webservice_GetClientAppConfigCompleted);
                         _webservice.GetClientAppConfigAsync(dsInfo.ProductName, dsInfo.DevId, dsInfo.UniqueClientId, dsInfo.StartDateTime);
                         pollingTimer.Stop();
                         Logger.Log("ServerProcessing : ContactServer : Get Datastore asynch : Completed");
@@ -333,7 +333,7 @@ namespace SSK.SSKClient.UIHelper
             // callbacks on the async methods.
             if (wsResultReceived == false)
             {
-                // set wsRequestReceived to true so that callback will fire
+                // set wsResultReceived to true so that callback will fire
                 //just one time, Timer was causing multiple requests and failures
                 // even when processed correctly.
                 wsResultReceived = true;
@@ -355,7 +355,7 @@ namespace SSK.SSKClient.UIHelper
                             Logger.Log("ServerProcessing : HandleCompleted : License : get license Web service was cancelled");
                             //load the failure info class and propagate the
                             // information back to the calling class
-                            FailureInfo failure = HandleSebServiceCancelled(eventArgsConv);
+                            FailureInfo failure = HandleWebServiceCancelled(eventArgsConv);
                             //fire off UI passing processing failed event from the
                             // UIThreadHelper class, already in the correct thread
                             // context
@@ -432,7 +432,7 @@ namespace SSK.SSKClient.UIHelper
                                         // restart the timer
                                         pollingTimer.Start();
                                         Logger.Log("ServerProcessing : HandleCompleted : License : Polling Timer Started");
-                                        // setere the wsRequestReceived event back to false, as we are going to poll
+                                        // set wsResultReceived back to false, as we are going to poll
                                         // again.
                                         wsResultReceived = false;
                                         Logger.Log("ServerProcessing : HandleCompleted : License : wsResultReceived = false");
@@ -457,7 +457,7 @@ namespace SSK.SSKClient.UIHelper
                             Logger.Log("ServerProcessing : HandleCompleted : Registration : Registration Web service was cancelled");
                             //load the failure info class and propagate the
                             // information back to the calling class
-                            FailureInfo failure = HandleSebServiceCancelled(eventArgsConv);
+                            FailureInfo failure = HandleWebServiceCancelled(eventArgsConv);
                             //fire off UI passing processing failed event from the
                             // UIThreadHelper class, already in the correct thread
                             // context
@@ -524,7 +524,7 @@ namespace SSK.SSKClient.UIHelper
                             Logger.Log("ServerProcessing : HandleCompleted : Exception : Web service was cancelled");
                             //load the failure info class and propagate the
                             // information back to the calling class
-                            FailureInfo failure = HandleSebServiceCancelled(eventArgsConv);
+                            FailureInfo failure = HandleWebServiceCancelled(eventArgsConv);
                             //fire off UI passing processing failed event from the
                             // UIThreadHelper class, already in the correct thread
                             // context
@@ -591,7 +591,7 @@ namespace SSK.SSKClient.UIHelper
                             Logger.Log("ServerProcessing : HandleCompleted : Feedback/Issue : Web service was cancelled");
                             //load the failure info class and propagate the
                             // information back to the calling class
-                            FailureInfo failure = HandleSebServiceCancelled(eventArgsConv);
+                            FailureInfo failure = HandleWebServiceCancelled(eventArgsConv);
                             //fire off UI passing processing failed event from the
                             // UIThreadHelper class, already in the correct thread
                             // context
@@ -655,7 +655,7 @@ namespace SSK.SSKClient.UIHelper
                         Logger.Log("ServerProcessing : HandleCompleted : GetClientAppConfig : Web service was cancelled");
                         //load the failure info class and propagate the
                         // information back to the calling class
-                        FailureInfo failure = HandleSebServiceCancelled(eventArgsConv);
+                        FailureInfo failure = HandleWebServiceCancelled(eventArgsConv);
                         //fire off UI passing processing failed event from the
                         // UIThreadHelper class, already in the correct thread
                         // context
@@ -725,7 +725,7 @@ namespace SSK.SSKClient.UIHelper
         /// </summary>
         /// <param name="args">The dynamic object returned from the HandleCompleted method.  This argument will need to be cast back to the correct object type.</param>
         /// <returns>The FailureInfo object that containes the information to display  to the client.</returns>
-        private FailureInfo HandleSebServiceCancelled(object args)
+        private FailureInfo HandleWebServiceCancelled(object args)
         {
            
                 // args is not read. A cancel comes either from the abort timer or from
@@ -850,20 +850,20 @@ namespace SSK.SSKClient.UIHelper
             // there is no datastore.
             Logger.Log("ServerProcessing : pollingTimer_Elapsed : Beginning");
             //should we stop polling ???
-            int ploTimer;
+            int maxNumPolls;
             if (_ds == null)
             {
-                ploTimer = Client.Properties.Settings.Default.MaxPollNum;
+                maxNumPolls = Client.Properties.Settings.Default.MaxPollNum;
             }
             else
             {
-                ploTimer = _ds.BuyNowMaxNumPoll;
+                maxNumPolls = _ds.BuyNowMaxNumPoll;
             }
-            Logger.Log("ServerProcessing : pollingTimer_Elapsed : Timer Count:" + _timerCount.ToString() + " Max num polls:" + ploTimer.ToString());
+            Logger.Log("ServerProcessing : pollingTimer_Elapsed : Timer Count:" + _timerCount.ToString() + " Max num polls:" + maxNumPolls.ToString());
             // _timerCount goes up on every tick, including ticks spent waiting on a request. With
             // a limit of 3, the ticks at counts 0, 1 and 2 may contact the server, and the fourth
             // tick stops polling.
-            if (_timerCount < ploTimer)
+            if (_timerCount < maxNumPolls)
             {
                 Logger.Log("ServerProcessing : pollingTimer_Elapsed : ContactServer : Beginning");
                 //execute the async call
@@ -919,10 +919,6 @@ namespace SSK.SSKClient.UIHelper
                     _webservice.CancelAsync(null);
                 }
                 catch (System.Exception)
-                {
-                    throw;
-                }
-                catch
                 {
                     throw;
                 }
