@@ -185,11 +185,6 @@ namespace CodeGeneratorPro.Components
 				formatter.Binder = new ProjectBinder();
 				proj = (Project) formatter.Deserialize(fs); 
 			}
-			catch (System.Runtime.Serialization.SerializationException)
-			{
-				// Not a project file: the caller is told, so that no save overwrites the file
-				throw;
-            }
 			finally
 			{
 				fs.Close();
